@@ -12,8 +12,8 @@ namespace QuickDialer
 	{
 		public static void MakePhoneCall(string name, string number)
 		{
-			// Numbers shorter than 4 characters after trimming are ignored without a call.
-			if (number.Trim().Length < 4)
+			// Numbers shorter than 3 characters after trimming are ignored without a call.
+			if (number.Trim().Length < 3)
 				return;
 			var phoneCallTask = new PhoneCallTask();
 			// Shows the number as the name when no name is given.

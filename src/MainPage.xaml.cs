@@ -153,8 +153,7 @@ namespace QuickDialer
 		private void imageOK_Tap(object sender, System.Windows.Input.GestureEventArgs e)
 		{
 			pTextBoxPhoneNumber.Text = pTextBoxPhoneNumber.Text.Trim();
-			// Numbers shorter than 3 characters are ignored here, and MakePhoneCall also drops
-			// anything under 4, so a 3-character number is saved below but never dialled.
+			// Numbers shorter than 3 characters are ignored here, as in MakePhoneCall.
 			if (pTextBoxPhoneNumber.Text.Length < 3)
 				return;
 			AppTask.MakePhoneCall(string.Empty, pTextBoxPhoneNumber.Text);

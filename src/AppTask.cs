@@ -25,6 +25,7 @@ namespace QuickDialer
 		public static void SavePhoneNumber(string number)
 		{
 			SavePhoneNumberTask spn = new SavePhoneNumberTask() { PhoneNumber = number };
+			spn.Completed += SavePhoneNumberTask_Completed;
 			spn.Show();
 		}
 		/// <summary>

@@ -25,7 +25,9 @@ namespace QuickDialer
 			if (null != tempPicutre)
 			{
 				BitmapImage bitmapImage = new BitmapImage();
-				// Reads the contact picture stream when the row is built.
+				// Reads the contact picture stream from its start each time the row is built.
+				if (tempPicutre.CanSeek)
+					tempPicutre.Position = 0;
 				bitmapImage.SetSource(tempPicutre);
 				return bitmapImage;
 			}

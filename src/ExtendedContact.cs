@@ -24,6 +24,8 @@ namespace QuickDialer
 		}
 
 		private Stream _picture;
+		// Left out when the settings save the last contact: a stream can't be serialized.
+		[System.Runtime.Serialization.IgnoreDataMember]
 		public Stream Picture
 		{
 			get { return _picture; }

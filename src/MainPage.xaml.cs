@@ -206,6 +206,10 @@ namespace QuickDialer
 					extendedContactList.Add(extendContact);
 				}
 			}
+			// The rows being replaced close their pictures.
+			var oldContactList = this.listBoxContactResults.ItemsSource as List<ExtendedContact>;
+			if (null != oldContactList)
+				oldContactList.ForEach(c => { if (null != c.Picture) c.Picture.Dispose(); });
 			// run1 holds the count shown in front of the " matching numbers" text.
 			this.listBoxContactResults.ItemsSource = extendedContactList;
 			run1.Text = extendedContactList.Count.ToString();

@@ -5,13 +5,15 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Serialization;
 using System.Text.Json;
 
 namespace System.IO.IsolatedStorage
 {
 	/// <summary>
 	/// Read on first use and saved when the app closes. A value is saved as its type and its string,
-	/// number and enum properties that have a setter, in declaration order, nulls left out.
+	/// number and enum properties that have a setter, in declaration order, nulls left out; as on the
+	/// phone, a value of another type fails the save unless its property is [IgnoreDataMember].
 	/// </summary>
 	public sealed class IsolatedStorageSettings
 	{
@@ -76,8 +78,11 @@ namespace System.IO.IsolatedStorage
 				{
 					var code = Type.GetTypeCode(property.PropertyType);
 					var value = property.GetValue(pair.Value);
-					if (value != null && (code == TypeCode.String || code >= TypeCode.SByte && code <= TypeCode.Decimal))
-						entry.AddRange(new[] { property.Name, Convert.ToString(value, CultureInfo.InvariantCulture) });
+					if (value == null || property.IsDefined(typeof(IgnoreDataMemberAttribute)))
+						continue;
+					if (code != TypeCode.String && (code < TypeCode.SByte || code > TypeCode.Decimal))
+						throw new InvalidDataContractException("Type '" + property.PropertyType + "' cannot be serialized.");
+					entry.AddRange(new[] { property.Name, Convert.ToString(value, CultureInfo.InvariantCulture) });
 				}
 				entries.Add(entry.ToArray());
 			}

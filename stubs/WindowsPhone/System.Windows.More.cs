@@ -97,12 +97,11 @@ namespace System.Windows.Media.Imaging
 		internal Uri UriSource { get; }
 
 		/// <summary>
-		/// Reads the picture from the stream and closes it; nothing here draws it.
+		/// Reads the picture from the stream, which stays open as on the phone; nothing here draws it.
 		/// </summary>
 		public void SetSource(Stream streamSource)
 		{
-			using (streamSource)
-				streamSource.CopyTo(Stream.Null);
+			streamSource.CopyTo(Stream.Null);
 		}
 	}
 }

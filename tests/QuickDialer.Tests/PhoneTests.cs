@@ -140,6 +140,9 @@ namespace QuickDialer.Tests
 			Do("type 13800138000", "tap imageOK");
 			phone.Close();
 			Assert.Contains(Lines("0 个匹配的号码", "0: 13800138000 |  |  |  | 短信"), Start());
+			Do("type 1234", "row 2");
+			phone.Close();
+			Assert.Contains(Lines("0 个匹配的号码", "0: 王五 | 137 | 1234 | 0000 | 短信"), Start());
 		}
 
 		[Fact]

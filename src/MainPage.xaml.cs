@@ -86,7 +86,7 @@ namespace QuickDialer
 			// Contacts load on a worker thread; the results arrive later through SearchCompleted,
 			// so Search returns early until SharedData.myContacts is set.
 			SharedData myShareData = new SharedData();
-			System.Threading.Thread t = new System.Threading.Thread(new System.Threading.ThreadStart(myShareData.SharedData1));
+			System.Threading.Thread t = new System.Threading.Thread(new System.Threading.ThreadStart(myShareData.LoadContacts));
 			t.Start();
 			base.OnNavigatedTo(e);
 		}

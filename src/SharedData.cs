@@ -22,7 +22,7 @@ namespace QuickDialer
 		/// </summary>
 		public static List<Contact> myContacts;
 
-		public void SharedData1()
+		public void LoadContacts()
 		{
 			// Loads only once per process, so contacts added after loading do not appear in
 			// searches.

@@ -21,14 +21,14 @@ namespace QuickDialer
 			var extendedContact = value as ExtendedContact;
 			if (null == extendedContact)
 				return null;
-			var tempPicutre = extendedContact.Picture;
-			if (null != tempPicutre)
+			var picture = extendedContact.Picture;
+			if (null != picture)
 			{
 				BitmapImage bitmapImage = new BitmapImage();
 				// Reads the contact picture stream from its start each time the row is built.
-				if (tempPicutre.CanSeek)
-					tempPicutre.Position = 0;
-				bitmapImage.SetSource(tempPicutre);
+				if (picture.CanSeek)
+					picture.Position = 0;
+				bitmapImage.SetSource(picture);
 				return bitmapImage;
 			}
 			return null;

@@ -124,10 +124,10 @@ namespace QuickDialer
 		/// </summary>
 		private void listBoxContactResults_Tap(object sender, System.Windows.Input.GestureEventArgs e)
 		{
-			var fEle = sender as ListBox;
-			if (fEle.SelectedItem != null)
+			var listBox = sender as ListBox;
+			if (listBox.SelectedItem != null)
 			{
-				var extendedContact = fEle.SelectedValue as ExtendedContact;
+				var extendedContact = listBox.SelectedValue as ExtendedContact;
 				if (!String.IsNullOrEmpty(extendedContact.PhoneNumber))
 				{
 					switch (pressType)
@@ -144,7 +144,7 @@ namespace QuickDialer
 					
 				}
 				// Clearing the selection lets the same row be tapped again.
-				fEle.SelectedItem = null;
+				listBox.SelectedItem = null;
 			}
 			// Reset on every tap, so an SMS press never carries over to the next tap.
 			pressType = PressType.NormalPress;

@@ -14,11 +14,7 @@ using System.IO.IsolatedStorage;
 using Microsoft.Phone.UserData;
 using System.Windows.Threading;
 using Microsoft.Phone.Shell;
-using System.Windows.Input;
-using System.Windows.Media.Imaging;
 using System.Windows.Resources;
-using System.Windows.Documents;
-using System.Windows.Ink;
 namespace QuickDialer
 {
 	public partial class MainPage : PhoneApplicationPage
@@ -67,7 +63,7 @@ namespace QuickDialer
 			this.AppBarIconButtonCall.IconUri = ActionCallIconUri;
 			this.AppBarIconButtonSave = ApplicationBar.Buttons[1] as ApplicationBarIconButton;
 			this.AppBarIconButtonSave.IconUri = ActionSaveIconUri;
-			this.AppBarIconButtonAbout = ApplicationBar.Buttons[2] as ApplicationBarIconButton; ;
+			this.AppBarIconButtonAbout = ApplicationBar.Buttons[2] as ApplicationBarIconButton;
 			this.AppBarIconButtonAbout.IconUri = ActionAboutIconUri;
 
 			SetUIStyle();
